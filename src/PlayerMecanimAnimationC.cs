@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerMecanimAnimationC : MonoBehaviour
+{
+	public static bool isRunning;
+}
