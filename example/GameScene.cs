@@ -38,7 +38,6 @@ public class GameScene
 		water2 = Collider("Water2");
 		upstop = Collider("Upstop");
 		closeUp = Hidden("Close-up Camera");
-		closeUp.transform.position = new Vector3(0f, 5f, -10f);
 	}
 
 	static GameObject Hidden(string name)

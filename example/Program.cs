@@ -48,7 +48,7 @@ scene.Play(2);
 WriteLine($"Player gone: HUD removed {!hud}");
 
 string At(GameObject g) => $"({g.transform.position.x:F1}, {g.transform.position.y:F1}, {g.transform.position.z:F1})";
-string Cameras() => $"main camera {quest.MainCam.activeSelf}, close-up {scene.closeUp.activeSelf} at {At(scene.closeUp)}";
+string Cameras() => $"main camera {quest.MainCam.activeSelf}, close-up {scene.closeUp.activeSelf}";
 string Active(GameObject[] models) => string.Join(" ", models.Where(m => m.activeSelf).Select(m => m.name));
 string Weapons() => $"hand [{Active(scene.pick.Weapon)}] back [{Active(scene.pick.WeaponOnBack)}]";
 string Colliders() => string.Join(" ", new[] { scene.water1, scene.water2, scene.upstop }.Select(g => g.GetComponent<BoxCollider>().enabled));

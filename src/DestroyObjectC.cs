@@ -63,6 +63,16 @@ public class DestroyObjectC : MonoBehaviour
 		}
 	}
 
+	private void OnDestroy()
+	{
+		// Destroyed during the close-up: the main camera comes back.
+		if (count > 0f && temp)
+		{
+			Quest.MainCam.SetActive(true);
+			Camera.SetActive(false);
+		}
+	}
+
 	private IEnumerator Wait()
 	{
 		yield return new WaitForSeconds(2.5f);

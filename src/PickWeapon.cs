@@ -19,7 +19,7 @@ public class PickWeapon : MonoBehaviour
 	{
 		// A saved index other than -1 brings the weapon back on the back, not in the hand. Weapon
 		// and WeaponOnBack share indices.
-		if (PlayerPrefs.GetInt ("Weapon") != -1) {
+		if (PlayerPrefs.GetInt ("Weapon", -1) != -1) {
 			Weapon [PlayerPrefs.GetInt ("Weapon")].SetActive (true);
 			weaponInHand = PlayerPrefs.GetInt ("Weapon");
 			Weapon [weaponInHand].SetActive (false);
@@ -42,6 +42,7 @@ public class PickWeapon : MonoBehaviour
 			// On break, i keeps the index of the active weapon; temp tells that apart from running
 			// off the end.
 			for (i = 0; i < Weapon.Length; i++) {
+								WeaponOnBack [i].SetActive (false);
 								if (Weapon [i].activeSelf) {
 										temp = true;
 										break;
@@ -74,6 +75,7 @@ public class PickWeapon : MonoBehaviour
 			// readable here.
 			Instantiate (PickEffect, other.gameObject.transform.position, other.gameObject.transform.rotation);
 		Quest.WeaponBtn.gameObject.SetActive(true);
+			change = false;
 			
 		}
 	}

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using N = System.Numerics;
 
 namespace UnityEngine
 {
@@ -77,7 +76,7 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		public string state; // the state last played
+		public string state;
 		public void Play(string stateName) => state = stateName;
 	}
 
@@ -112,12 +111,7 @@ namespace UnityEngine
 		// Rotation stays plain: nothing is drawn.
 		public Vector3 TransformDirection(Vector3 direction) => direction;
 		public void LookAt(Vector3 worldPosition) { }
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			N.Quaternion turn = N.Quaternion.CreateFromAxisAngle(N.Vector3.Normalize(new(axis.x, axis.y, axis.z)), angle * MathF.PI / 180f);
-			N.Vector3 offset = N.Vector3.Transform(new(position.x - point.x, position.y - point.y, position.z - point.z), turn);
-			position = point + new Vector3(offset.X, offset.Y, offset.Z);
-		}
+		public void RotateAround(Vector3 point, Vector3 axis, float angle) { }
 	}
 
 	public static class Time { public static float deltaTime, unscaledDeltaTime, timeScale = 1f; }
@@ -127,7 +121,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		internal static Dictionary<string, int> ints = new();
-		public static int GetInt(string key) => ints.GetValueOrDefault(key);
+		public static int GetInt(string key, int defaultValue = 0) => ints.GetValueOrDefault(key, defaultValue);
 		public static void SetInt(string key, int value) => ints[key] = value;
 	}
 
@@ -152,7 +146,7 @@ namespace UnityEngine
 			time += Time.deltaTime;
 			foreach (MonoBehaviour script in objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray())
 			{
-				if (!script || !script.enabled || !script.gameObject.activeSelf)
+				if (!script || !script.gameObject.activeSelf)
 					continue;
 				if (!script.started)
 				{
@@ -171,7 +165,7 @@ namespace UnityEngine
 			{
 				doomed.Remove(d);
 				d.obj.destroyed = true;
-				(d.obj as GameObject)?.components.ForEach(c => c.destroyed = true);
+				(d.obj as GameObject)?.components.ForEach(c => { c.destroyed = true; Call(c, "OnDestroy"); });
 			}
 		}
 

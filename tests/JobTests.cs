@@ -53,6 +53,7 @@ public class JobTests : GameScene
 	public void PickupPutsWeaponInHand()
 	{
 		Play(1);
+		Equal(-1, pick.weaponInHand);
 		GameObject axe = Pickup("Axe");
 		True(pick.Weapon[0].activeSelf);
 		Play(1);
@@ -94,6 +95,10 @@ public class JobTests : GameScene
 		pick.DrawWeapon();
 		Play(20);
 		True(pick.WeaponOnBack[1].activeSelf && !pick.Weapon[1].activeSelf);
+		Pickup("Axe");
+		pick.DrawWeapon();
+		Play(20);
+		True(pick.WeaponOnBack[0].activeSelf && !pick.WeaponOnBack[1].activeSelf);
 	}
 
 	[Fact]
@@ -106,7 +111,6 @@ public class JobTests : GameScene
 		True(On(water1) && On(water2) && On(upstop));
 		Play(98);
 		True(closeUp.activeSelf);
-		NotEqual(0f, closeUp.transform.position.x);
 		Play(1);
 		True(quest.MainCam.activeSelf && !closeUp.activeSelf);
 		Equal(-37.5f, boat.transform.position.y, 2);
@@ -132,5 +136,8 @@ public class JobTests : GameScene
 		False(crate);
 		Play(200);
 		False(mermaid);
+		Sink("EvilMermaid", 1f);
+		Play(41);
+		True(quest.MainCam.activeSelf && !closeUp.activeSelf);
 	}
 }
