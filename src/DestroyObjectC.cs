@@ -21,9 +21,9 @@ public class DestroyObjectC : MonoBehaviour
 	{
 		// Colliders come back only if duration is at least 2.5 seconds, since destroying the
 		// object ends Wait.
-		Object.Destroy(base.gameObject, duration);
-		Quest = Object.FindObjectOfType(typeof(QuestManager)) as QuestManager;
-		if (base.gameObject.tag == "Boat1")
+		Destroy(gameObject, duration);
+		Quest = FindObjectOfType(typeof(QuestManager)) as QuestManager;
+		if (gameObject.tag == "Boat1")
 		{
 			Quest.MainCam.SetActive(false);
 			if (Quest.currentPlayer != 2)
@@ -38,22 +38,21 @@ public class DestroyObjectC : MonoBehaviour
 
 	private void Update()
 	{
-		if ((base.gameObject.tag == "Boat1" || base.gameObject.tag == "EvilMermaid") && temp)
+		if ((gameObject.tag == "Boat1" || gameObject.tag == "EvilMermaid") && temp)
 		{
 			// The count grows per frame, not per second, so the close-up lasts 200 frames (5 /
 			// 0.025) whatever the frame rate.
 			count += 0.025f;
-			Vector3 vector = base.transform.TransformDirection(Vector3.down);
 			if (Quest.currentQuest != 7)
 			{
-				GetComponent<CharacterController>().Move(vector * 7.5f * Time.deltaTime);
+				GetComponent<CharacterController>().Move(transform.TransformDirection(Vector3.down) * 7.5f * Time.deltaTime);
 			}
 			// This runs every frame, so it overrides Wait re-enabling the main camera until the
 			// count reaches 5.
 			Quest.MainCam.SetActive(false);
 			Camera.SetActive(true);
-			Camera.transform.LookAt(base.transform.position);
-			Camera.transform.RotateAround(base.transform.position, new Vector3(0f, -1f, 0f), 15f * Time.deltaTime);
+			Camera.transform.LookAt(transform.position);
+			Camera.transform.RotateAround(transform.position, Vector3.down, 15f * Time.deltaTime);
 		}
 		if (count >= 5f && temp)
 		{
