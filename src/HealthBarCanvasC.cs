@@ -36,9 +36,9 @@ public class HealthBarCanvasC : MonoBehaviour
         int exp = status.exp;
         float nextLvExp = status.maxExp;
 
-        float targetHpFill = (float)hp / (float)maxHp;
-        float targetEnergyFill = (float)mp / (float)maxMp;
-        float targetLvFill = (float)exp / (float)nextLvExp;
+        float targetHpFill = hp / maxHp;
+        float targetEnergyFill = (float)mp / maxMp;
+        float targetLvFill = exp / nextLvExp;
 
 
         if (targetHpFill > hpBar.fillAmount)
