@@ -15,7 +15,7 @@ public class DestroyObjectC : MonoBehaviour
 
 	private float count;
 
-	private bool temp = true;
+	private bool closeUpRunning = true;
 
 	private void Start()
 	{
@@ -38,7 +38,7 @@ public class DestroyObjectC : MonoBehaviour
 
 	private void Update()
 	{
-		if ((gameObject.tag == "Boat1" || gameObject.tag == "EvilMermaid") && temp)
+		if ((gameObject.tag == "Boat1" || gameObject.tag == "EvilMermaid") && closeUpRunning)
 		{
 			// The count grows per frame, not per second, so the close-up lasts 200 frames (5 /
 			// 0.025) whatever the frame rate.
@@ -54,9 +54,9 @@ public class DestroyObjectC : MonoBehaviour
 			Camera.transform.LookAt(transform.position);
 			Camera.transform.RotateAround(transform.position, Vector3.down, 15f * Time.deltaTime);
 		}
-		if (count >= 5f && temp)
+		if (count >= 5f && closeUpRunning)
 		{
-			temp = false;
+			closeUpRunning = false;
 			Quest.MainCam.SetActive(true);
 			Camera.SetActive(false);
 		}
@@ -65,7 +65,7 @@ public class DestroyObjectC : MonoBehaviour
 	private void OnDestroy()
 	{
 		// Destroyed during the close-up: the main camera comes back.
-		if (count > 0f && temp)
+		if (count > 0f && closeUpRunning)
 		{
 			Quest.MainCam.SetActive(true);
 			Camera.SetActive(false);

@@ -8,7 +8,7 @@ public class PickWeapon : MonoBehaviour
 	public GameObject[] Weapon;
 	public GameObject[] WeaponOnBack;
 	public GameObject PickEffect;
-	bool temp;
+	bool holdsWeapon;
 	int i;
 	public int weaponInHand = -1;
 	bool change = true;
@@ -38,17 +38,17 @@ public class PickWeapon : MonoBehaviour
 	void OnTriggerEnter (Collider other)
 	{
 		if ((other.gameObject.name == "Axe") || (other.gameObject.name == "Spear") || (other.gameObject.name == "Longsword") || (other.gameObject.name == "Hammer")) {
-			temp = false;
-			// On break, i keeps the index of the active weapon; temp tells that apart from running
+			holdsWeapon = false;
+			// On break, i keeps the index of the active weapon; holdsWeapon tells that apart from running
 			// off the end.
 			for (i = 0; i < Weapon.Length; i++) {
 								WeaponOnBack [i].SetActive (false);
 								if (Weapon [i].activeSelf) {
-										temp = true;
+										holdsWeapon = true;
 										break;
 								}
 						}
-			if (temp) {
+			if (holdsWeapon) {
 				Weapon [i].SetActive (false);
 			}
 			// Indices 0 to 3 map Axe, Spear, Longsword, Hammer, so Weapon needs at least four
